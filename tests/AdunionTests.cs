@@ -67,6 +67,16 @@ public class AdunionTests {
     }
 
     [Fact]
+    public void BuyingAdFreeStopsFullScreenAds () {
+        PayCallOldSep.paidByTest = true;
+        ad.Pay ("ft_zas_c_1");
+        ad.ShowFullScreenAd ("1");
+        ad.Pay ("ft_zas_s_1");
+        ad.ShowFullScreenAd ("2");
+        Assert.Equal (new[] { "full-screen ad 1" }, shown);
+    }
+
+    [Fact]
     public void LevelAdShowsAfterItsDelay () {
         float start = Time.realtimeSinceStartup;
         ad.LevelAd ("shop");

@@ -41,5 +41,9 @@ public class AdPayCallback:MonoBehaviour {
     }
 
     public void CheckADFree(int payID){
+        if (payID == Array.IndexOf (Adunion4Unity.Instance.skuArr, "ft_zas_s_1")) {//去广告
+            Debug.Log ("+++AdPayCallback NoAds bought");
+            PlayerPrefs.SetInt ("NoAds", 1);
+        }
     }
 }
