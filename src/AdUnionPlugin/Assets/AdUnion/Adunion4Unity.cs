@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 public class Adunion4Unity {
-    private readonly string AdndroidAdPackageName = "com.oldsdkcallsep.UnityCallOldSep";
+    private readonly string AndroidAdClassName = "com.oldsdkcallsep.UnityCallOldSep";
     private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
     private readonly string AndroidPayClassName = "paycom.paysepold.PayCallOldSep";
     static private Adunion4Unity mInstance;
@@ -39,7 +39,7 @@ public class Adunion4Unity {
     private void Init ()
     {
         if (mAndroidAdClass == null) {
-            mAndroidAdClass = new AndroidJavaClass (AdndroidAdPackageName);  
+            mAndroidAdClass = new AndroidJavaClass (AndroidAdClassName);  
         }
         if (mAndroidPayClass == null) {
             mAndroidPayClass = new AndroidJavaClass (AndroidPayClassName);  
